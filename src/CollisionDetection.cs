@@ -66,6 +66,8 @@ public class CollisionDetection: MonoBehaviour {
 	IEnumerator wait_for_Damage_anim()
 	{
 		DamageAnim.SetActive (true);
+		Main_camera.GetComponent<ShakeCamera> ().enabled = true;
+		StartCoroutine (Disable_CameraShake ());
 		yield return new WaitForSeconds(2.5f);
 		DamageAnim.SetActive (false);
 	}

@@ -69,6 +69,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
     public void rateUSButton()
     {
+		Application.OpenURL("market://details?id=" +Application.identifier);
     }
 		
 	public void hide_all_game_play_buttons()
@@ -290,12 +291,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 				PlayerPrefs.SetInt ("already_level_unlocked",6);
 			}
 
-			else if (Application.loadedLevelName == "Level7" && PlayerPrefs.GetInt("already_level_unlocked")==6) {
+			else if (Application.loadedLevelName == "Level6" && PlayerPrefs.GetInt("already_level_unlocked")==6) {
 				PlayerPrefs.SetInt ("unlockLevel", 7);
 				PlayerPrefs.SetInt ("already_level_unlocked",7);
 			}
 
-			else if (Application.loadedLevelName == "Level8" && PlayerPrefs.GetInt("already_level_unlocked")==7) {
+			else if (Application.loadedLevelName == "Level7" && PlayerPrefs.GetInt("already_level_unlocked")==7) {
 				PlayerPrefs.SetInt ("unlockLevel", 8);
 				PlayerPrefs.SetInt ("already_level_unlocked",8);
 			}

@@ -31,6 +31,7 @@ public class Main_Menu_Script_Handler : MonoBehaviour, IGSSInAppPurchases {
 		}
 
 		ConsoliGSSUtills.showBanner ();
+		StartCoroutine (loadScreenDisplay ());
 	}
 
 	// Use this for initialization

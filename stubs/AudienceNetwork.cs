@@ -1,0 +1,59 @@
+// Stand-in for Facebook's Audience Network SDK (an ad service, not rebuilt): no ad is fetched or drawn.
+// An ad loads at once for a non-empty placement id and fails for an empty one; Show shows a loaded ad,
+// which logs its impression and is closed by the player.
+using System;
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+	public abstract class AdBase : IDisposable
+	{
+		readonly string placementId;
+		bool loaded;
+		protected Action didLoad, willLogImpression, didClick, didClose;
+		protected Action<string> didFailWithError;
+
+		protected AdBase(string placementId) => this.placementId = placementId;
+
+		public void Register(GameObject gameObject)
+		{
+		}
+
+		public void LoadAd()
+		{
+			loaded = !string.IsNullOrEmpty(placementId);
+			if (loaded) didLoad?.Invoke(); else didFailWithError?.Invoke("No fill: empty placement id");
+		}
+
+		public bool Show()
+		{
+			if (!loaded) return false;
+			loaded = false;
+			willLogImpression?.Invoke();
+			didClose?.Invoke();
+			return true;
+		}
+
+		public void Dispose() => loaded = false;
+	}
+
+	public class InterstitialAd : AdBase
+	{
+		public InterstitialAd(string placementId) : base(placementId) { }
+		public Action InterstitialAdDidLoad { set => didLoad = value; }
+		public Action<string> InterstitialAdDidFailWithError { set => didFailWithError = value; }
+		public Action InterstitialAdWillLogImpression { set => willLogImpression = value; }
+		public Action InterstitialAdDidClick { set => didClick = value; }
+		public Action InterstitialAdDidClose { set => didClose = value; }
+	}
+
+	public class RewardedVideoAd : AdBase
+	{
+		public RewardedVideoAd(string placementId) : base(placementId) { }
+		public Action RewardedVideoAdDidLoad { set => didLoad = value; }
+		public Action<string> RewardedVideoAdDidFailWithError { set => didFailWithError = value; }
+		public Action RewardedVideoAdWillLogImpression { set => willLogImpression = value; }
+		public Action RewardedVideoAdDidClick { set => didClick = value; }
+		public Action RewardedVideoAdDidClose { set => didClose = value; }
+	}
+}
