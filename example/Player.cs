@@ -162,6 +162,7 @@ public static class Player
 			for (var steps = network.initialize("ConsoliAds", "device", true); steps.MoveNext();) { }
 			Console.WriteLine(name + " initialized: " + network.isInitialized);
 			network.requestAd();
+			Step();
 			Console.WriteLine(name + " available: " + network.isAdAvailable());
 			Console.WriteLine(name + " showAd: " + network.showAd());
 		}

@@ -1,7 +1,9 @@
 // Stand-in for Facebook's Audience Network SDK (an ad service, not rebuilt): no ad is fetched or drawn.
-// An ad loads at once for a non-empty placement id and fails for an empty one; Show shows a loaded ad,
-// which logs its impression and is closed by the player.
+// As the SDK answers through the registered object, a load is answered on the next frame: loaded for a
+// non-empty placement id, failed for an empty one. Show shows a loaded ad, which logs its impression
+// and is closed by the player.
 using System;
+using System.Collections;
 using UnityEngine;
 
 namespace AudienceNetwork
@@ -10,17 +12,19 @@ namespace AudienceNetwork
 	{
 		readonly string placementId;
 		bool loaded;
+		GameObject host;
 		protected Action didLoad, willLogImpression, didClick, didClose;
 		protected Action<string> didFailWithError;
 
 		protected AdBase(string placementId) => this.placementId = placementId;
 
-		public void Register(GameObject gameObject)
-		{
-		}
+		public void Register(GameObject gameObject) => host = gameObject;
 
-		public void LoadAd()
+		public void LoadAd() => host.GetComponent<MonoBehaviour>().StartCoroutine(Answer());
+
+		IEnumerator Answer()
 		{
+			yield return null;
 			loaded = !string.IsNullOrEmpty(placementId);
 			if (loaded) didLoad?.Invoke(); else didFailWithError?.Invoke("No fill: empty placement id");
 		}
