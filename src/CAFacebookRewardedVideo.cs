@@ -24,6 +24,11 @@ public class CAFacebookRewardedVideo : AdNetwork
 	public override void requestAd(PlaceholderName placeholder = PlaceholderName.None)
 	{
         #if UNITY_IOS
+        if (this.rewardedVideoAd != null)
+        {
+            this.rewardedVideoAd.Dispose();
+        }
+
         this.rewardedVideoAd = new RewardedVideoAd(adIDs["adUnitID"]);
         this.rewardedVideoAd.Register(ConsoliAds.Instance.gameObject);
 

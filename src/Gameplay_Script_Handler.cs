@@ -181,7 +181,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		GP_sound.SetActive (false);
 		// Pause mutes through AudioListener.volume, a global setting that outlives this scene.
-		// Resume and home set it back to 1.
+		// Resume, restart and home set it back to 1.
 		AudioListener.volume = 0f;
 		hide_all_game_play_buttons ();
 		CustomAnalytics.logDesignEvent("Game Paused,Level"+levelNumber);
@@ -207,6 +207,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
 
 		Time.timeScale = 1;
+		AudioListener.volume = 1f;
 		Application.LoadLevel (Application.loadedLevelName);
 	}
 

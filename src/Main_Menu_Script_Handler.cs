@@ -117,7 +117,7 @@ public class Main_Menu_Script_Handler : MonoBehaviour, IGSSInAppPurchases {
 			panel.GetComponent<Animator>().SetBool("pop_down",true);
 			panel.GetComponent<Animator>().SetBool("pop_up",false);
 			// The panel stays active until the close animation finishes, then turn_off hides it
-			// one second later.
+			// one second later, unless it was opened again meanwhile.
 			StartCoroutine (turn_off ());
 			movement_up_down = 0;
 		}
@@ -138,7 +138,8 @@ public class Main_Menu_Script_Handler : MonoBehaviour, IGSSInAppPurchases {
 	IEnumerator turn_off(){
 		
 		yield return new WaitForSeconds(1);
-		panel.SetActive(false);
+		if (movement_up_down == 0)
+			panel.SetActive(false);
 	}
 
 	//This function will open the store page for rating

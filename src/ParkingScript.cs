@@ -131,6 +131,7 @@ public class ParkingScript : MonoBehaviour {
 	IEnumerator LevelComPlete()
 	{
 		gameObject.GetComponent<SpriteRenderer>().enabled = false;
+		gameObject.GetComponent<BoxCollider>().enabled = false;
 		Parking_filler_bg.enabled = false;
 		parking_front.enabled = false;
 		yield return new WaitForSeconds(4);

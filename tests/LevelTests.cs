@@ -65,6 +65,7 @@ public class LevelTests : GameTest
 		Assert.NotNull(Find("Pause"));
 		Do("click Pause", "click Restart");
 		Assert.Contains("Scene: Level1", Printed());
+		Assert.Equal(1, AudioListener.volume);
 		Assert.NotNull(Find("Loading"));
 		Do("wait 1.6", "click OK", "wait 2.1", "click Pause", "click Home");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
@@ -184,7 +185,9 @@ public class LevelTests : GameTest
 		Assert.InRange(Get<Image>("Parking Fill").fillAmount, 0.9f, 0.99f);
 		Do("wait 0.2");
 		Assert.True(Find("Complete Camera") != null && Find("Main Camera") == null);
+		Printed();
 		Do("wait 4");
+		Assert.DoesNotContain("停车大杂烩", Printed());
 		Assert.NotNull(Find("Complete Dialog"));
 	}
 
