@@ -21,11 +21,10 @@ public class ColorChanger : MonoBehaviour
 
         // 0.003921569 is 1/255, so a distance of 51 gives a red channel of 0.2 and a green channel
         // of 0.8.
-        red = 0.003921569f * (255 - distance);
-        green = 0.003921569f * distance;
+        green = 0.003921569f * (255 - distance);
+        red = 0.003921569f * distance;
 
-        // The variable named green feeds the red channel.
-        arrow.GetComponent<Renderer>().material.color = new Color(green, red,0, 0.5f);
+        arrow.GetComponent<Renderer>().material.color = new Color(red, green,0, 0.5f);
     }
 
 }
