@@ -12,7 +12,7 @@ public class CollisionDetection: MonoBehaviour {
 	public GameObject orginal_trailer;
 	public GameObject Main_camera;
 	public GameObject DamageAnim;
-	GameObject temp;
+	GameObject lastTraffic;
 
 
 
@@ -39,7 +39,7 @@ public class CollisionDetection: MonoBehaviour {
 			other.transform.gameObject.GetComponent<SWS.splineMove> ().Pause (0);
 			// Only the most recently touched traffic object is kept; Resume_traffic resumes that
 			// one.
-			temp = other.transform.gameObject;
+			lastTraffic = other.transform.gameObject;
 		}
 	
 	}
@@ -49,7 +49,7 @@ public class CollisionDetection: MonoBehaviour {
 		{
 			// Re-paused on every stay callback, so traffic stays stopped while overlapping.
 			other.transform.gameObject.GetComponent<SWS.splineMove> ().Pause (0);
-			temp = other.transform.gameObject;
+			lastTraffic = other.transform.gameObject;
 		}
 	}
 
@@ -121,7 +121,7 @@ public class CollisionDetection: MonoBehaviour {
 
 			GameObject.Find("COLLISION").GetComponent<AudioSource>().Play();
 			other.transform.gameObject.GetComponent<SWS.splineMove> ().Pause (0);
-			temp = other.transform.gameObject;
+			lastTraffic = other.transform.gameObject;
 			count++;
 
 			if (Application.loadedLevelName != "Level4") 
@@ -177,7 +177,7 @@ public class CollisionDetection: MonoBehaviour {
 	{
 		if (other.transform.gameObject.tag == "Traffic") {
 			other.transform.gameObject.GetComponent<SWS.splineMove> ().Pause (0);
-			temp = other.transform.gameObject;
+			lastTraffic = other.transform.gameObject;
 		}
 	}
 
@@ -196,7 +196,7 @@ public class CollisionDetection: MonoBehaviour {
 	IEnumerator Resume_traffic()
 	{
 		yield return new WaitForSeconds(5);
-		temp.GetComponent<SWS.splineMove> ().Resume();
+		lastTraffic.GetComponent<SWS.splineMove> ().Resume();
 	}
 
 	IEnumerator Wait1()
