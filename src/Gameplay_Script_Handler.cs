@@ -33,7 +33,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public GameObject Timer;
 
 
-	string levelNumber;
+	string levelName;
 
 
 	void Awake()
@@ -42,8 +42,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// before anything is scheduled.
 		Time.timeScale = 1;
 		PlayerPrefs.SetInt ("ChartBoastPart",1);
-		levelNumber = SceneManager.GetActiveScene ().name;
-		CustomAnalytics.logLevelStarted ("Level Started ",levelNumber);
+		levelName = SceneManager.GetActiveScene ().name;
+		CustomAnalytics.logLevelStarted ("Level Started ",levelName);
 		StartCoroutine (loadScreenDisplay ());
 	}
 
@@ -184,7 +184,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// Resume, restart and home set it back to 1.
 		AudioListener.volume = 0f;
 		hide_all_game_play_buttons ();
-		CustomAnalytics.logDesignEvent("Game Paused,Level"+levelNumber);
+		CustomAnalytics.logDesignEvent("Game Paused,Level"+levelName);
 
 		pause_dailoug.SetActive (true);
 		StartCoroutine (showAds (3));
@@ -237,7 +237,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		{
 			level_complete_or_fail_event = true;
 
-			CustomAnalytics.logLevelFailed("level Failed ",levelNumber);
+			CustomAnalytics.logLevelFailed("level Failed ",levelName);
 
 			GP_sound.SetActive (false);
 			GameObject.Find ("Level Fail Sound").GetComponent<AudioSource> ().Play ();
@@ -254,7 +254,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		if (!level_complete_or_fail_event) 
 		{	
 			level_complete_or_fail_event = true;
-			CustomAnalytics.logLevelCompleted("level Completed",levelNumber);
+			CustomAnalytics.logLevelCompleted("level Completed",levelName);
 
 			// Progress moves only when the level just cleared matches already_level_unlocked.
 			// Replaying an earlier level never changes unlockLevel. Level1 reads with a default of
