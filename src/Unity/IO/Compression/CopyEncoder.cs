@@ -58,8 +58,7 @@ namespace Unity.IO.Compression
 			output.WriteUInt16(len);
 			// NLEN is the one's complement of LEN; for example, LEN 0x0005 gives NLEN 0xFFFA. A
 			// reader checks the two against each other.
-			ushort complementOfLen = (ushort)(~len);
-			output.WriteUInt16(complementOfLen);
+			output.WriteUInt16((ushort)~len);
 		}
 	}
 }
